@@ -1,6 +1,7 @@
 using System;
 using System.Collections;
 using System.Diagnostics;
+using System.Runtime.Remoting;
 using System.Runtime.Remoting.Channels;
 using System.Runtime.Remoting.Channels.Tcp;
 using System.Runtime.Serialization.Formatters;
@@ -8,9 +9,6 @@ using Xunit;
 
 namespace csharp_server.Tests
 {
-	/// <summary>
-	/// Starts the server and talks to its Factory as a client does
-	/// </summary>
 	public class ServerTest : MarshalByRefObject, ITestListener
 	{
 		private ArrayList received = new ArrayList();
@@ -29,6 +27,9 @@ namespace csharp_server.Tests
 				ChannelServices.RegisterChannel(new TcpChannel(new Hashtable{{"port", 0}}, null, provider), false);
 				Factory factory = (Factory)Activator.GetObject(typeof(Factory), "tcp://localhost:8085/Factory");
 				ServerTest other = new ServerTest();
+				ServerTest gone = new ServerTest();
+				factory.addMyEventListener(gone);
+				RemotingServices.Disconnect(gone);
 				factory.addMyEventListener(this);
 				factory.addMyEventListener(other);
 				factory.notifyListeners(new TestMessage("ann", "hi"));

@@ -18,7 +18,7 @@ namespace csharp_server
 		#region Constructors
 		public Factory(){
 			Console.WriteLine("Factory Created...");
-			listeners = new ArrayList();
+			listeners = ArrayList.Synchronized(new ArrayList());
 		}
 		#endregion
 
@@ -42,11 +42,11 @@ namespace csharp_server
 		public void notifyListeners(TestMessage message){
 			if(!message.Message.Equals("")){
 				Console.WriteLine("Sending \"" + message.Message + "\" from \"" + message.Name + "\" to " + listeners.Count + " clients.");
-				IEnumerator list = listeners.GetEnumerator();
+				IEnumerator list = listeners.ToArray().GetEnumerator();
 				list.Reset();
 				while(list.MoveNext()){
 					ITestListener listener = (ITestListener)list.Current;
-					listener.onMessage(message);
+					try{listener.onMessage(message);}catch(Exception){lock(listeners.SyncRoot){for(int i = listeners.Count; i-- > 0;)if(listeners[i] == listener)listeners.RemoveAt(i);}}
 				}
 			}
 		}
